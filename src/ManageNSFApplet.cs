@@ -454,6 +454,7 @@ namespace Welririx.Billing
                                 {
                                     //update screen output fields
                                     l_Result += SetControlValue(m_NSFCORRESPONDENCESETUPEditBox, Converter.CastToString(l_component.CorrespondenceProcessSetup.Name));
+                                    l_Result += SetControlValue(m_BILLTYPEEditBox, l_component.BillType.BillType);
                                     object l_control = FindControl(m_NSFSELECTIONRULEDropDownBox);                                    
                                     if (l_control != null)
                                     {
