@@ -14,7 +14,9 @@ namespace Welririx.Billing
 		/// <summary>The bill type set on the NSF setup; the only rule that needs one.</summary>
 		OriginalBillTypeofBillPayment,
 		/// <summary>The bill type of the account's current bill; no fixed bill type.</summary>
-		CurrentBillTypeofAccount
+		CurrentBillTypeofAccount,
+		/// <summary>The bill type of the account's oldest open bill; no fixed bill type.</summary>
+		OldestBillTypeofAccount
 	}
 
 	/// <summary>The NSF setup: the rule that selects the NSF fee's bill type, and the correspondence process that sends the letter.</summary>

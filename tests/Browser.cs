@@ -13,21 +13,21 @@ namespace Welririx.Billing.Tests
 		/// <summary>The served web application.</summary>
 		private const string m_Root = "http://localhost:8080";
 		/// <summary>The session cookie, shared with the popups.</summary>
-		private readonly CookieContainer m_Cookies;
+		private readonly CookieContainer m_Cookies = new CookieContainer();
 		/// <summary>The address of the page shown.</summary>
 		private string m_sUrl;
 
 		/// <summary>Opens a page in a new session.</summary>
-		public Browser(string p_sPath) : this(p_sPath, new CookieContainer())
+		public Browser(string p_sPath)
 		{
+			Open(p_sPath);
 		}
 
-		/// <summary>Opens a page with the cookies given.</summary>
-		private Browser(string p_sPath, CookieContainer p_Cookies)
+		/// <summary>Opens a page in this session.</summary>
+		public string Open(string p_sPath)
 		{
-			m_Cookies = p_Cookies;
 			m_sUrl = m_Root + p_sPath;
-			Html = Send(null);
+			return Html = Send(null);
 		}
 
 		/// <summary>The page shown.</summary>

@@ -43,5 +43,51 @@ namespace Welririx.Billing.Tests
 			l_Browser.Post("__EVENTTARGET", "ddbNSFSelectionRule", "ddbNSFSelectionRule", "OriginalBillTypeofBillPayment");
 			Assert.Contains("Bill Type *</label>", l_Browser.Html);
 		}
+
+		[Fact]
+		public void SaveAddsThenUpdatesTheSetup()
+		{
+			Browser l_Browser = new Browser(m_Page);
+			l_Browser.Post("__EVENTTARGET", "ddbNSFSelectionRule", "ddbNSFSelectionRule", "CurrentBillTypeofAccount");
+			l_Browser.Post("BtnSave", "Save");
+			Assert.Equal("<script>confirm(\"The NSF setup was added.\");window.close();</script>", l_Browser.Html);
+
+			l_Browser.Open(m_Page);
+			Assert.Contains("<option selected=\"selected\" value=\"CurrentBillTypeofAccount\">", l_Browser.Html);
+			l_Browser.Post("__EVENTTARGET", "ddbNSFSelectionRule", "ddbNSFSelectionRule", "OldestBillTypeofAccount");
+			l_Browser.Post("BtnSave", "Save");
+			Assert.Equal("<script>confirm(\"The NSF setup was updated.\");window.close();</script>", l_Browser.Html);
+
+			l_Browser.Open(m_Page);
+			Assert.Contains("<option selected=\"selected\" value=\"OldestBillTypeofAccount\">", l_Browser.Html);
+			Assert.Equal("OldestBillTypeofAccount|1", Browser.Sql("SELECT BillTypeSelectionRule, BillTypeKey FROM NSFSetup;"));
+		}
+
+		[Fact]
+		public void SaveRefusesTheOriginalRuleWithoutABillType()
+		{
+			Browser l_Browser = new Browser(m_Page);
+			l_Browser.Post("BtnSave", "Save");
+
+			Assert.Contains("<form", l_Browser.Html);
+			Assert.Matches("<script>document.getElementById\\(\"ebBillType\"\\).insertAdjacentHTML\\(.*Choose a bill type.*document.getElementById\\(\"ebBillType\"\\).focus\\(\\);</script>", l_Browser.Html);
+			Assert.Equal("0", Browser.Sql("SELECT count(*) FROM NSFSetup;"));
+		}
+
+		[Fact]
+		public void CloseEndsTheAppletAndClearsTheStoredKey()
+		{
+			Browser.Sql("INSERT INTO NSFSetup (BillTypeSelectionRule, BillTypeKey) VALUES ('CurrentBillTypeofAccount', 1);");
+			Browser l_Browser = new Browser(m_Page);
+			l_Browser.Post("btnClose", "Close");
+			Assert.Equal("<script>window.close();</script>", l_Browser.Html);
+
+			// With the stored setup gone, a new save in the same session adds rather than updates.
+			Browser.Sql("DELETE FROM NSFSetup;");
+			l_Browser.Open(m_Page);
+			l_Browser.Post("__EVENTTARGET", "ddbNSFSelectionRule", "ddbNSFSelectionRule", "CurrentBillTypeofAccount");
+			l_Browser.Post("BtnSave", "Save");
+			Assert.Contains("The NSF setup was added.", l_Browser.Html);
+		}
 	}
 }
