@@ -390,6 +390,7 @@ namespace Welririx.Billing
                     {
                         l_NSFSetup.BillType.BillType = Converter.CastToString(l_GridState.SelectedRows[0].Cells["BillType.BillType"].Value);
                         l_NSFSetup.BillType.BillTypeKey = Converter.CastToInt(l_GridState.SelectedRows[0].Cells["BillType.BillTypeKey"].Value);
+                        l_Result += SetControlValue(m_BILLTYPEEditBox, l_NSFSetup.BillType.BillType);
                     }
 
                 }

@@ -2,10 +2,12 @@
 namespace Welririx.UI.Web.Controls
 {
 	using System;
+	using System.Data;
 	using System.Web;
 	using System.Web.UI;
 	using System.Web.UI.WebControls;
 	using Welririx.Core;
+	using Welririx.UI.Web.State;
 
 	/// <summary>A control whose value the applet sets and reads.</summary>
 	public interface IValueControl
@@ -44,14 +46,10 @@ namespace Welririx.UI.Web.Controls
 		/// <summary>Creates an item; the third value is not used by the stand-in.</summary>
 		public DropDownItem(string p_sText, string p_sValue, string p_sThird)
 		{
-			Text = p_sText;
-			Value = p_sValue;
+			Item = new ListItem(p_sText, p_sValue);
 		}
 
-		/// <summary>The text shown.</summary>
-		public string Text { get; private set; }
-		/// <summary>The value.</summary>
-		public string Value { get; private set; }
+		internal ListItem Item { get; private set; }
 	}
 
 	/// <summary>A captioned drop-down whose change runs the applet method named by Handler.</summary>
@@ -72,7 +70,7 @@ namespace Welririx.UI.Web.Controls
 		/// <summary>Adds an item.</summary>
 		public void AddItem(DropDownItem p_Item)
 		{
-			Items.Add(new ListItem(p_Item.Text, p_Item.Value));
+			Items.Add(p_Item.Item);
 		}
 
 		/// <summary>Runs the handler.</summary>
@@ -131,6 +129,44 @@ namespace Welririx.UI.Web.Controls
 		internal static void RenderCaption(HtmlTextWriter p_Writer, Control p_Control, string p_sCaption, bool p_bRequired)
 		{
 			p_Writer.Write("<label for=\"{0}\">{1}{2}</label> ", p_Control.ClientID, HttpUtility.HtmlEncode(p_sCaption), p_bRequired ? " *" : "");
+		}
+	}
+
+	/// <summary>A grid of rows; picking a row runs the applet method named by Handler with a GridState of that row.</summary>
+	public class Grid : Control, IValueControl, IPostBackEventHandler
+	{
+		/// <summary>The applet method that picking a row runs.</summary>
+		public string Handler { get; set; }
+
+		/// <summary>The rows, a DataTable.</summary>
+		public object Value
+		{
+			get { return ViewState["Rows"]; }
+			set { ViewState["Rows"] = value; }
+		}
+
+		/// <summary>Runs the handler with the picked row as the selected row.</summary>
+		public void RaisePostBackEvent(string p_sArgument)
+		{
+			GridState l_State = new GridState();
+			l_State.SelectedRows.Add(new GridRowState(((DataTable)Value).Rows[int.Parse(p_sArgument)]));
+			((Page)Page).RunHandler(Handler, l_State);
+		}
+
+		/// <summary>Renders the rows as a table.</summary>
+		protected override void Render(HtmlTextWriter p_Writer)
+		{
+			DataTable l_Table = Value as DataTable ?? new DataTable();
+			p_Writer.Write("<table id=\"{0}\"><tr>", ClientID);
+			foreach (DataColumn l_Column in l_Table.Columns)
+				p_Writer.Write("<th>{0}</th>", HttpUtility.HtmlEncode(l_Column.ColumnName));
+			for (int l_i = 0; l_i < l_Table.Rows.Count; l_i++)
+			{
+				p_Writer.Write("</tr><tr onclick=\"{0}\">", Page.ClientScript.GetPostBackEventReference(this, l_i.ToString()));
+				foreach (object l_Cell in l_Table.Rows[l_i].ItemArray)
+					p_Writer.Write("<td>{0}</td>", HttpUtility.HtmlEncode(l_Cell));
+			}
+			p_Writer.Write("</tr></table>");
 		}
 	}
 }

@@ -3,6 +3,8 @@ namespace Welririx.Core.Correspondence
 {
 	using System.Data;
 	using Welririx.Core.Business;
+	using Welririx.UI.Web;
+	using Welririx.UI.Web.State;
 
 	/// <summary>A correspondence process setup: the process that sends a letter.</summary>
 	public interface ICorrespondenceProcessSetup
@@ -33,6 +35,36 @@ namespace Welririx.Core.Correspondence
 			if (l_Result.IsSuccess)
 				Name = Converter.CastToString(l_Table.Rows[0]["Name"]);
 			return l_Result;
+		}
+
+		/// <summary>Fills p_Table with every setup, as columns Key and Name.</summary>
+		internal Result LoadAll(ref DataTable p_Table)
+		{
+			return Query(ref p_Table, "SELECT CorrespondenceProcessSetupKey AS \"Key\", Name AS \"Name\" FROM CorrespondenceProcessSetup ORDER BY Name");
+		}
+	}
+
+	/// <summary>A popup that lists the correspondence process setups and closes with the picked one's key.</summary>
+	public class CorrespondenceSetupLookupApplet : VisualApplet
+	{
+		/// <summary>The lookup's page.</summary>
+		protected override string PageUrl
+		{
+			get { return "~/stubs/CorrespondenceSetupLookup.aspx"; }
+		}
+
+		/// <summary>Fills the grid with every setup.</summary>
+		protected internal override Result InitialLoad()
+		{
+			DataTable l_Table = new DataTable();
+			Result l_Result = new CorrespondenceProcessSetup().LoadAll(ref l_Table);
+			return l_Result.IsSuccess ? SetControlValue("grdSetups", l_Table) : l_Result;
+		}
+
+		/// <summary>Closes the lookup with the picked setup's key.</summary>
+		public Result OnSelectSetup(params object[] p_Selected)
+		{
+			return CloseView(((GridState)p_Selected[0]).SelectedRows[0].Cells["Key"].Value);
 		}
 	}
 }

@@ -13,17 +13,11 @@ namespace Welririx.UI.Web.Controls
 	/// <summary>A page bound to its applet in the session: opening Xyz.aspx starts a new XyzApplet; a popup is handed its applet's key.</summary>
 	public class Page : System.Web.UI.Page
 	{
-		/// <summary>The name of the field that carries the applet's session key.</summary>
 		private const string m_AppletField = "__APPLET";
-		/// <summary>The applet of this page.</summary>
 		private VisualApplet m_Applet;
-		/// <summary>The applet's key in the session.</summary>
 		private string m_sAppletKey;
-		/// <summary>True when the applet was started in this request.</summary>
 		private bool m_bNewApplet;
-		/// <summary>The commands added in this request.</summary>
 		private readonly List<Command> m_Commands = new List<Command>();
-		/// <summary>The script that closes the view, once the applet has ended.</summary>
 		private string m_sClosing;
 
 		/// <summary>Binds the page to its applet.</summary>
@@ -65,7 +59,7 @@ namespace Welririx.UI.Web.Controls
 		/// <summary>Renders the page, or only the closing once the applet has ended, then the commands as script.</summary>
 		protected override void Render(HtmlTextWriter p_Writer)
 		{
-			Title = m_Applet.TabTitle;
+			Title = m_Applet.TabTitle ?? Title;
 			if (m_sClosing == null)
 				base.Render(p_Writer);
 			p_Writer.Write("<script>{0}{1}</script>", string.Concat(m_Commands.Select(l_Command => l_Command.Script)), m_sClosing);

@@ -12,9 +12,7 @@ namespace Welririx.UI.Web
 	/// <summary>Base of the applets: the controller that a page is plugged into, kept in the session.</summary>
 	public abstract class VisualApplet
 	{
-		/// <summary>The applet that called this one as its child, or null.</summary>
 		private VisualApplet m_Parent;
-		/// <summary>The parent's handler for this child's closing.</summary>
 		private EventDelegate m_Callback;
 
 		/// <summary>The Url of the applet's page.</summary>
@@ -51,10 +49,10 @@ namespace Welririx.UI.Web
 			return Result.Success;
 		}
 
-		/// <summary>Initializes the view.</summary>
+		/// <summary>Initializes the view: its page is PageUrl.</summary>
 		public virtual Result InitView()
 		{
-			return Result.Success;
+			return SetViewPage(PageUrl);
 		}
 
 		/// <summary>Renders the view on its first load.</summary>

@@ -3,18 +3,16 @@ namespace Welririx.Billing.Tests
 	using System.Collections.Generic;
 	using System.Diagnostics;
 	using System.IO;
+	using System.Linq;
 	using System.Net;
-	using System.Text;
 	using System.Text.RegularExpressions;
 
 	/// <summary>Opens the served pages and posts their forms as a browser would, keeping the session cookie.</summary>
 	internal class Browser
 	{
-		/// <summary>The served web application.</summary>
 		private const string m_Root = "http://localhost:8080";
 		/// <summary>The session cookie, shared with the popups.</summary>
 		private readonly CookieContainer m_Cookies = new CookieContainer();
-		/// <summary>The address of the page shown.</summary>
 		private string m_sUrl;
 
 		/// <summary>Opens a page in a new session.</summary>
@@ -30,6 +28,14 @@ namespace Welririx.Billing.Tests
 			return Html = Send(null);
 		}
 
+		/// <summary>Opens the popup that the page opens, in this session.</summary>
+		public Browser Popup()
+		{
+			Browser l_Popup = (Browser)MemberwiseClone();
+			l_Popup.Open(Regex.Match(Html, "window.open\\(\"([^\"]*)\"").Groups[1].Value);
+			return l_Popup;
+		}
+
 		/// <summary>The page shown.</summary>
 		public string Html { get; private set; }
 
@@ -43,10 +49,7 @@ namespace Welririx.Billing.Tests
 				l_Fields[l_Select.Groups[1].Value] = l_Select.Groups[2].Value;
 			for (int l_i = 0; l_i < p_NameValues.Length; l_i += 2)
 				l_Fields[p_NameValues[l_i]] = p_NameValues[l_i + 1];
-			StringBuilder l_Body = new StringBuilder();
-			foreach (KeyValuePair<string, string> l_Field in l_Fields)
-				l_Body.Append(WebUtility.UrlEncode(l_Field.Key)).Append('=').Append(WebUtility.UrlEncode(l_Field.Value)).Append('&');
-			return Html = Send(l_Body.ToString());
+			return Html = Send(string.Join("&", l_Fields.Select(l_Field => WebUtility.UrlEncode(l_Field.Key) + "=" + WebUtility.UrlEncode(l_Field.Value))));
 		}
 
 		/// <summary>The decoded value of an attribute of a tag, empty when it has none.</summary>

@@ -1,12 +1,12 @@
 namespace Welririx.Billing.Tests
 {
+	using System.Linq;
 	using System.Text.RegularExpressions;
 	using Xunit;
 
 	/// <summary>The NSF Setup page's jobs, through HTTP against the served page.</summary>
 	public class ManageNSFTests
 	{
-		/// <summary>The page's address.</summary>
 		private const string m_Page = "/src/ManageNSF.aspx";
 
 		/// <summary>Starts each test with no stored setup, bill types Water, Sewer and Trash, and setups NSF Letter and Final Notice.</summary>
@@ -15,6 +15,12 @@ namespace Welririx.Billing.Tests
 			Browser.Sql("TRUNCATE NSFSetup, BillType, CorrespondenceProcessSetup RESTART IDENTITY;"
 				+ "INSERT INTO BillType (BillType) VALUES ('Water'), ('Sewer'), ('Trash');"
 				+ "INSERT INTO CorrespondenceProcessSetup (Name) VALUES ('NSF Letter'), ('Final Notice');");
+		}
+
+		/// <summary>Chooses a rule in the dropdown, which posts back.</summary>
+		private static void ChooseRule(Browser p_Browser, string p_sRule)
+		{
+			p_Browser.Post("__EVENTTARGET", "ddbNSFSelectionRule", "ddbNSFSelectionRule", p_sRule);
 		}
 
 		[Fact]
@@ -36,11 +42,11 @@ namespace Welririx.Billing.Tests
 		{
 			Browser l_Browser = new Browser(m_Page);
 
-			l_Browser.Post("__EVENTTARGET", "ddbNSFSelectionRule", "ddbNSFSelectionRule", "CurrentBillTypeofAccount");
+			ChooseRule(l_Browser, "CurrentBillTypeofAccount");
 			Assert.Equal("", l_Browser.Element("ebBillType"));
 			Assert.Matches("<title>\\s*NSF Setup\\s*</title>", l_Browser.Html);
 
-			l_Browser.Post("__EVENTTARGET", "ddbNSFSelectionRule", "ddbNSFSelectionRule", "OriginalBillTypeofBillPayment");
+			ChooseRule(l_Browser, "OriginalBillTypeofBillPayment");
 			Assert.Contains("Bill Type *</label>", l_Browser.Html);
 		}
 
@@ -48,13 +54,13 @@ namespace Welririx.Billing.Tests
 		public void SaveAddsThenUpdatesTheSetup()
 		{
 			Browser l_Browser = new Browser(m_Page);
-			l_Browser.Post("__EVENTTARGET", "ddbNSFSelectionRule", "ddbNSFSelectionRule", "CurrentBillTypeofAccount");
+			ChooseRule(l_Browser, "CurrentBillTypeofAccount");
 			l_Browser.Post("BtnSave", "Save");
 			Assert.Equal("<script>confirm(\"The NSF setup was added.\");window.close();</script>", l_Browser.Html);
 
 			l_Browser.Open(m_Page);
 			Assert.Contains("<option selected=\"selected\" value=\"CurrentBillTypeofAccount\">", l_Browser.Html);
-			l_Browser.Post("__EVENTTARGET", "ddbNSFSelectionRule", "ddbNSFSelectionRule", "OldestBillTypeofAccount");
+			ChooseRule(l_Browser, "OldestBillTypeofAccount");
 			l_Browser.Post("BtnSave", "Save");
 			Assert.Equal("<script>confirm(\"The NSF setup was updated.\");window.close();</script>", l_Browser.Html);
 
@@ -85,9 +91,38 @@ namespace Welririx.Billing.Tests
 			// With the stored setup gone, a new save in the same session adds rather than updates.
 			Browser.Sql("DELETE FROM NSFSetup;");
 			l_Browser.Open(m_Page);
-			l_Browser.Post("__EVENTTARGET", "ddbNSFSelectionRule", "ddbNSFSelectionRule", "CurrentBillTypeofAccount");
+			ChooseRule(l_Browser, "CurrentBillTypeofAccount");
 			l_Browser.Post("BtnSave", "Save");
 			Assert.Contains("The NSF setup was added.", l_Browser.Html);
+		}
+
+		[Fact]
+		public void BillTypeLookupPutsThePickedBillTypeOnTheSetup()
+		{
+			Browser l_Browser = new Browser(m_Page);
+			l_Browser.Post("__EVENTTARGET", "ebBillType", "ebBillType", "er");
+			Browser l_Popup = l_Browser.Popup();
+			Assert.Equal(new[] { "Sewer", "Water" }, Regex.Matches(l_Popup.Html, "<td>(\\w+)</td><td>\\d+</td>").Cast<Match>().Select(l_Row => l_Row.Groups[1].Value));
+
+			l_Popup.Post("__EVENTTARGET", "grdBillTypes", "__EVENTARGUMENT", "0");
+			Assert.Equal("<script>opener.document.forms[0].submit();window.close();</script>", l_Popup.Html);
+			l_Browser.Post();
+			Assert.Equal("Sewer", Browser.Attribute(l_Browser.Element("ebBillType"), "value"));
+			l_Browser.Post("BtnSave", "Save");
+			Assert.Equal("OriginalBillTypeofBillPayment|3", Browser.Sql("SELECT BillTypeSelectionRule, BillTypeKey FROM NSFSetup;"));
+		}
+
+		[Fact]
+		public void CorrespondenceLookupShowsThePickedSetup()
+		{
+			Browser l_Browser = new Browser(m_Page);
+			l_Browser.Post("__EVENTTARGET", "ebCorrespondenceProcessSetup");
+			Browser l_Popup = l_Browser.Popup();
+			Assert.Contains("<td>NSF Letter</td>", l_Popup.Html);
+
+			l_Popup.Post("__EVENTTARGET", "grdSetups", "__EVENTARGUMENT", "0");
+			l_Browser.Post();
+			Assert.Equal("Final Notice", Browser.Attribute(l_Browser.Element("ebCorrespondenceProcessSetup"), "value"));
 		}
 	}
 }
