@@ -20,7 +20,7 @@ namespace Welririx.UI.Web.Events
 		public string Script { get; private set; }
 
 		/// <summary>The text as a quoted script string.</summary>
-		protected static string Quote(string p_sText)
+		protected internal static string Quote(string p_sText)
 		{
 			return HttpUtility.JavaScriptStringEncode(p_sText, true);
 		}

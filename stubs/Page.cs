@@ -5,7 +5,6 @@ namespace Welririx.UI.Web.Controls
 	using System.Collections.Generic;
 	using System.Linq;
 	using System.Reflection;
-	using System.Web;
 	using System.Web.UI;
 	using Welririx.Core;
 	using Welririx.UI.Web.Events;
@@ -85,7 +84,7 @@ namespace Welririx.UI.Web.Controls
 		internal Result OpenPopup(VisualApplet p_Child)
 		{
 			string l_sUrl = ResolveUrl(p_Child.ViewPage) + "?applet=" + Keep(p_Child);
-			return AddCommand(new Command("window.open(" + HttpUtility.JavaScriptStringEncode(l_sUrl, true) + ", '_blank', 'popup,width=640,height=480');"));
+			return AddCommand(new Command("window.open(" + Command.Quote(l_sUrl) + ", '_blank', 'popup,width=640,height=480');"));
 		}
 
 		/// <summary>Ends the applet and closes the view; a popup makes its opener post back.</summary>
