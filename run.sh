@@ -48,4 +48,4 @@ fi
 
 for i in $(seq 120); do curl -sf -o /dev/null $PAGE && break; sleep 1; done
 dotnet build tests/Welririx.Billing.Tests.csproj
-mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" tests/bin/Debug/net48/Welririx.Billing.Tests.dll
+mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" tests/bin/Debug/net48/Welririx.Billing.Tests.dll -noappdomain

@@ -158,10 +158,10 @@ namespace Welririx.Billing
                 l_Result += CallChildApplet("Welririx.Core.Correspondence.CorrespondenceSetupLookupApplet",
                             new EventDelegate(OnClickCorrespondenceProcessSetupClosed), true, l_currentCorrspndSetupLookupKey, 0);
             }
-            else
+            else if (l_NSFSetup != null)
             {
-                // The result is reset here, which drops the null-component error added above, and
-                // the lookup still opens.
+                // No setup is picked yet. Without the NSF setup component, the error above is
+                // returned and no lookup opens.
                 l_Result = Result.Success;
                 l_Result += CallChildApplet("Welririx.Core.Correspondence.CorrespondenceSetupLookupApplet",
                                             new EventDelegate(OnClickCorrespondenceProcessSetupClosed), true, 1, 5);
