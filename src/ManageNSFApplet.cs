@@ -276,7 +276,7 @@ namespace Welririx.Billing
                         {
                             l_NSFSetup.NSFSetupKey = Converter.CastToInt(oNSFSetupKey);
 
-                            l_Result += ((IComponent)l_NSFSetup).Update();
+                            l_Result += l_NSFSetup.Update();
                             if (l_Result.IsSuccess)
                             {
                                 // The result is assigned rather than appended so the message box
@@ -286,7 +286,7 @@ namespace Welririx.Billing
                         }
                         else // It is not in the Database.  Create one.
                         {
-                            l_Result += ((IComponent)l_NSFSetup).Add();
+                            l_Result += l_NSFSetup.Add();
                             if (l_Result.IsSuccess)
                             {
                                 l_Result = DisplayMessage("SUCCESSFULNSFSetupAdd", CmdShowMessageBox.MessageBoxType.OKCancel);
@@ -300,12 +300,12 @@ namespace Welririx.Billing
                 }
                 else
                 {
-                    l_Result += new Result(this, (long)ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("OnClickSaveNullObj", this));
+                    l_Result += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("OnClickSaveNullObj", this));
                 }
 			}
 			else
 			{
-                l_Result += new Result(this, (long)ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("OnClickSaveControlNotFound", this));
+                l_Result += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("OnClickSaveControlNotFound", this));
 			}
 			return l_Result;
 		}
@@ -344,7 +344,7 @@ namespace Welririx.Billing
             }
             else
             {
-                l_Result += new Result(this, (long)ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("OnChangeSelectionRuleControlNotFound", this));
+                l_Result += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("OnChangeSelectionRuleControlNotFound", this));
             }
 
             return l_Result;
@@ -467,7 +467,7 @@ namespace Welririx.Billing
                                     }
                                     else
                                     {
-                                        l_Result += new Result(this, (long)ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("RenderNSFSetupPageControlNotFound", this));
+                                        l_Result += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("RenderNSFSetupPageControlNotFound", this));
                                     }
                                 }
                             }
@@ -529,7 +529,7 @@ namespace Welririx.Billing
             }
             else
             {
-                l_Result += new Result(this, (long)ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("PopulateNSFSelectionRulesControlNotFound", this));
+                l_Result += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("PopulateNSFSelectionRulesControlNotFound", this));
             }
             return l_Result;
 
